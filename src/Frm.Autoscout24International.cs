@@ -1,0 +1,59 @@
+using Newtonsoft.Json;
+using Serenity.Services;
+using System;
+using System.Net.Http;
+using System.Windows.Forms;
+using WebView2.DevTools.Dom;
+using Z.ExtensionMethods;
+
+namespace Obsalin
+{
+    public partial class FrmAutoscout24International : FrmWithCallBack
+    {
+        /// <summary>
+        /// Get Car For International Vehicle
+        /// </summary>
+        async void GetCarAds()
+        {
+            try
+            {
+                this.Invoke(new Action(async () =>
+                {
+                    AutomateCarAdData();
+                }));
+
+            }
+            catch (Exception exp)
+            {
+                this.AddLog($"{"Error in access lead on mobile : "}" + exp.Message, Module1.SERT("ጃጴጴጩጴ", 594940742), true);
+            }
+        }
+
+        /// <summary>
+        /// Automate Car AdData
+        /// </summary>
+        public async void AutomateCarAdData()
+        {
+            int Step = 0;
+            try
+            {
+                this.Invoke(new Action(async () =>
+                {
+                    try
+                    {
+                        Step = 1;
+                        WebClient_Method();
+                    }
+                    catch (Exception ex)
+                    {
+                        this.AddLog($"Error in Step {Step} : {ex.Message}", "AutomateCarAdData", true);
+                    }
+                }));
+            }
+            catch (Exception ex)
+            {
+                this.AddLog($"Error in Step {Step} : {ex.Message}", Module1.SERT("돍돺돺돧돺", 469545864), true);
+            }
+        }
+    }
+}

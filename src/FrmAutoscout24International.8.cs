@@ -1,0 +1,97 @@
+using Sunny.UI;
+using System;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace Obsalin
+{
+    public partial class FrmAutoscout24International : FrmWithCallBack
+    {
+
+        private async void BtnProses_Click(object sender, EventArgs e)
+        {
+            int attemptCount = 0;
+            try
+            {
+                attemptCount = 1;
+                if (string.IsNullOrEmpty(SaveToList.Text))
+                {
+                    ShowWarningDialog(BaseConfig<TranslationText>.Current.SelectListBeforeStart);
+                    return;
+                }
+                attemptCount = 2;
+                BtnProses.Enabled = false;
+
+                attemptCount = 3;
+                Session.Category = Category.Text;
+                Session.Country = Country.Text;
+                Session.TargetLimit = Convert.ToInt32(LimitResults.Text);
+                Session.IsDebug = IsDebug.Checked;
+                Session.IsLoadImage = IsLoadImages.Checked;
+                attemptCount = 4;
+                Session.LastProcess = string.Empty;
+                AddLog(BaseConfig<TranslationText>.Current.Starting, "", true);
+
+                ((dynamic)FrmMenu).MainBrowser_ShowLog(Account, "");
+
+                Log.ClearData();
+                Result.ClearData();
+
+                Session.Targets.Clear();
+
+
+                if (LimitResults.Text == "")
+                {
+                    LimitResults.Text = "10";
+                }
+                Session.SearchKeyword = "";
+                Session.Category = Category.Text;
+                Session.Country = Country.Text;
+
+
+                Session.TargetLimit = Convert.ToInt32(LimitResults.Text);
+                Session.ListIds = TreeviewHelper.Descendants(SaveToList.Nodes).Where(n => n.Checked).Select(n => n.Name).ToList();
+                Session.ListIdsStr = TreeviewHelper.Descendants(SaveToList.Nodes).Where(n => n.Checked).Select(n => n.Text).ToList();
+
+                Session.IsDebug = IsDebug.Checked;
+
+                Category.Enabled = false;
+                Country.Enabled = false;
+                LimitResults.Enabled = false;
+                SaveToList.Enabled = false;
+                BtnAddList.Enabled = false;
+                BtnRefreshList.Enabled = false;
+                BtnOtherOptions.Enabled = false;
+                BtnActions.Enabled = false;
+
+                Progres.Visible = false;
+                BtnExportToExcel.Visible = Result.Datas.Count > 0;
+
+                Session.Page = 1;
+                Session.ScrollKe = 1;
+                Session.IsProcessing = true;
+                Session.IsStopScroll = false;
+                BtnProses.Text = BaseConfig<TranslationText>.Current.Stop;
+                Session.JmlInsert = 0;
+                Session.JmlUpdate = 0;
+                Session.JmlIgnored = 0;
+
+                attemptCount = 5;
+                timerSaveSetting.Enabled = true;
+                timerSaveToDb.Enabled = true;
+
+
+                Session.LastUpdate = DateTime.Now;
+                SaveSession(false);
+
+                attemptCount = 6;
+                
+                await Browser.InitDriver("");
+            }
+            catch (Exception failure)
+            {
+                AddLog(string.Format("Line : {0}, Error : {1}", attemptCount, failure.Message), "", true);
+            }
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using System.Dynamic;
+
+using Newtonsoft.Json;
+using Z.ExtensionMethods;
+
+namespace Obsalin
+{
+	/// <summary>
+	/// Wrapper whose single member is the lowercase data property, left lowercase as it stands.
+	/// </summary>
+	public class OlxUser
+	{
+		public OlxUserData data { get; set; }
+	}
+}
