@@ -4,9 +4,7 @@ using System.Collections.Generic;
 using Newtonsoft.Json;
 
 using Obsalin;
-using Serenity;
 
-using Z.ExtensionMethods;
 
 namespace Obsalin
 {
@@ -30,6 +28,10 @@ namespace Obsalin
 		public int ScrollKe { get; set; }
 		public bool IsProcessing { get; set; }
 		public bool IsStopScroll { get; set; }
+		/// <summary>
+		/// Seconds CountWaiting waits; -1 for the default 5.
+		/// </summary>
+		public int WaktuTungguFiturLain { get; set; }
 
 		public AppSettings Cfg { get; set; }
 		public List<LeadTarget> Targets { get; set; }
@@ -60,6 +62,7 @@ namespace Obsalin
 			ScrollKe = 1;
 			IsProcessing = false;
 			IsStopScroll = false;
+			WaktuTungguFiturLain = -1;
 
 			Cfg = cfg;
 			Targets = new List<LeadTarget>();

@@ -1,7 +1,6 @@
 using System.Diagnostics;
 using System.Windows.Forms;
 using AngleSharp.Dom;
-using Microsoft.Web.WebView2.DevToolsProtocolExtension;
 
 namespace Obsalin
 {

@@ -1,10 +1,8 @@
 using Newtonsoft.Json;
-using Serenity.Services;
 using System;
 using System.Net.Http;
 using System.Windows.Forms;
 using WebView2.DevTools.Dom;
-using Z.ExtensionMethods;
 
 namespace Obsalin
 {
@@ -27,6 +25,14 @@ namespace Obsalin
             {
                 this.AddLog($"{"Error in access lead on mobile : "}" + exp.Message, Module1.SERT("ጃጴጴጩጴ", 594940742), true);
             }
+        }
+
+        /// <summary>
+        /// Runs the same collection as the Start button.
+        /// </summary>
+        void WebClient_Method()
+        {
+            BtnProses_Click(this, EventArgs.Empty);
         }
 
         /// <summary>

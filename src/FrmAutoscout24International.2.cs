@@ -11,6 +11,26 @@ namespace Obsalin
     {
         readonly System.Windows.Forms.Timer TimerWaiting = new() { Interval = 700 };
 
-        AppDriver Driver;
+        internal AppDriver Driver;
+
+        /// <summary>
+        /// Where a run resumed after an error stands; ScrollAndNextPage saves it on the last page.
+        /// </summary>
+        object ResumedFromerror;
+
+        /// <summary>
+        /// Keys of the strings that ScrollAndNextPage logs.
+        /// </summary>
+        int ser166, ser167;
+
+        /// <summary>
+        /// Makes the browser and its driver and puts the browser in the window.
+        /// </summary>
+        void SetupBrowser()
+        {
+            Browser = new AppBrowser(this);
+            Driver = new AppDriver(Browser);
+            PanelBrowser.Controls.Add(Browser.WebView);
+        }
     }
 }

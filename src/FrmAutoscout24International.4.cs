@@ -43,7 +43,12 @@ namespace Obsalin
         {
             // init session
             BtnProses.Enabled = BtnActions.Enabled = true;
-            
+            Log.Datas = Session.Logs;
+            Result.Datas = Session.Results;
+            Result.AdaPerubahan = true;
+            for (int i = 0; i < Session.ListIds.Count; i++)
+                SaveToList.Nodes.Add(Session.ListIds[i], Session.ListIdsStr[i]).Checked = true;
+
             AddLog(Sunny.UI.BaseConfig<TranslationText>.Current.ReadyToStart, R.Info_General, true);
             if (IsLastSessionNotCompleted)
             {
@@ -105,6 +110,14 @@ namespace Obsalin
         {
             await SetDataList(true);
         }
+
+        /// <summary>
+        /// Adds a checked list named after the category, the country and the time.
+        /// </summary>
+        private void BtnAddList_Click(object sender, EventArgs e)
+        {
+            SaveToList.Nodes.Add(Guid.NewGuid().ToString("N"), $"{Category.Text} {Country.Text} {DateTime.Now:yyyy-MM-dd HH:mm}".Trim()).Checked = true;
+        }
         #endregion
 
         #region Deklarasi
@@ -135,6 +148,7 @@ namespace Obsalin
             Session.LastUpdate = DateTime.UtcNow;
             timerSaveSetting.Enabled = true;
             await Browser.InitDriver("");
+            BtnProses.Enabled = BtnActions.Enabled = true;
         }
         #endregion
 
@@ -195,7 +209,7 @@ namespace Obsalin
         public void AddLog(string LogMessage, string category = R.Info_General, bool Jumlah = false)
         {
             Log.Add(LogMessage, category, Jumlah);
-            CountGrid();
+            CountGrid(Result.Datas.Count.ToString());
         }
 
         /// <summary>

@@ -1,13 +1,9 @@
-using Obsalin.Lib;
-using Obsalin.Lib.Helper;
 using Sunny.UI;
 using System;
 using System.Windows.Forms;
-using Obsalin.Lib.Cls;
 using System.Threading.Tasks;
 using WebView2.DevTools.Dom;
 using System.Linq;
-using Microsoft.Web.WebView2.Core.DevToolsProtocolExtension;
 namespace Obsalin
 {
     public partial class FrmAutoscout24International : FrmWithCallBack
@@ -76,7 +72,7 @@ namespace Obsalin
                 index = 13;
                 var elements = await GetList();
 
-                int count = elements.Count;
+                int count = elements?.Count ?? 0;
                 if (Session.IsDebug)
                 {
                     AddLog($"{string.Format("{0} - [{1}][{2}]", Session.Page, count, Session.Targets.Count)}", "DEBUG", true);

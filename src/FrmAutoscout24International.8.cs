@@ -72,6 +72,7 @@ namespace Obsalin
                 Session.IsProcessing = true;
                 Session.IsStopScroll = false;
                 BtnProses.Text = BaseConfig<TranslationText>.Current.Stop;
+                BtnProses.Tag = "Stop";
                 Session.JmlInsert = 0;
                 Session.JmlUpdate = 0;
                 Session.JmlIgnored = 0;
@@ -87,11 +88,49 @@ namespace Obsalin
                 attemptCount = 6;
                 
                 await Browser.InitDriver("");
+                await StartScraping();
             }
             catch (Exception failure)
             {
                 AddLog(string.Format("Line : {0}, Error : {1}", attemptCount, failure.Message), "", true);
             }
+        }
+
+        /// <summary>
+        /// Resumes the unfinished session's run with the details of its targets.
+        /// </summary>
+        private void BtnContinue_Click(object sender, EventArgs e)
+        {
+            BtnContinue.Visible = false;
+            EnableInputs(false);
+            Session.IsProcessing = true;
+            BtnProses.Tag = "Stop";
+            BtnProses.Text = BaseConfig<TranslationText>.Current.Stop;
+            timerSaveSetting.Enabled = true;
+            ScrapeDetail();
+        }
+
+        /// <summary>
+        /// Ends a run: undoes what the Start button set and saves the session.
+        /// </summary>
+        private void StopScrape()
+        {
+            Session.IsProcessing = false;
+            BtnProses.Tag = null;
+            BtnProses.Text = BaseConfig<CT>.Current.Start;
+            EnableInputs(true);
+            SaveSession(true);
+        }
+
+        private void EnableInputs(bool enabled)
+        {
+            BtnProses.Enabled = Category.Enabled = Country.Enabled = LimitResults.Enabled = SaveToList.Enabled = enabled;
+            BtnAddList.Enabled = BtnRefreshList.Enabled = BtnOtherOptions.Enabled = BtnActions.Enabled = enabled;
+        }
+
+        private void TimerSaveSetting_Tick(object sender, EventArgs e)
+        {
+            SaveSession(false);
         }
     }
 }

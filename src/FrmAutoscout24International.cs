@@ -1,6 +1,4 @@
 using Newtonsoft.Json;
-using Obsalin.BaseSite;
-using Obsalin.Model;
 using Sunny.UI;
 using System;
 using System.Collections.Concurrent;
@@ -17,6 +15,13 @@ namespace Obsalin
 {
     public partial class FrmAutoscout24International : FrmWithCallBack
     {
+        public FrmAutoscout24International()
+        {
+            InitializeComponent();
+            TimerWaiting.Tick += (_, __) => IsWaiting = false;
+            TranslateForm();
+        }
+
         #region Standar Proses
         string GetCountryId(string Country)
         {
@@ -43,10 +48,6 @@ namespace Obsalin
                     Thread.Sleep(1000);
                 }
             }));
-        }
-        public void AddLog(string Message, string Category = "Info", bool AddToDebug = true)
-        {
-            Log?.AddData(ToolName, Message, Category, AddToDebug);
         }
         public void TranslateForm()
         {
@@ -138,7 +139,7 @@ namespace Obsalin
                         var o3 = await Browser.InnerTextAsync(Sr.httnullInvoice);
                         if (Module1.AddError(o3, AddLog, ToolName)) continue;
 
-                        var html = Raw.Between(Raw.Between(o3, Sr.ynssIBAN, Sr.clpLangMatch), Sr.littool11, Sr.ht2nullInvoice);
+                        var html = StringHelper.GetBetween(StringHelper.GetBetween(o3, Sr.ynssIBAN, Sr.clpLangMatch), Sr.littool11, Sr.ht2nullInvoice);
                         var b = Result?.AddData(html);
                         if (!b.HasValue || !b.Value)
                         {

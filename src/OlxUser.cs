@@ -1,7 +1,6 @@
 using System.Dynamic;
 
 using Newtonsoft.Json;
-using Z.ExtensionMethods;
 
 namespace Obsalin
 {
@@ -11,5 +10,9 @@ namespace Obsalin
 	public class OlxUser
 	{
 		public OlxUserData data { get; set; }
+	}
+
+	public class OlxUserData
+	{
 	}
 }

@@ -1,0 +1,44 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace Obsalin
+{
+	/// <summary>
+	/// A grid over Datas; setting AdaPerubahan shows them again.
+	/// </summary>
+	public class DataView<T> : UserControl
+	{
+		bool adaPerubahan;
+
+		public DataView()
+		{
+			Controls.Add(DataGrid);
+		}
+
+		public DataGridView DataGrid { get; } = new() { Dock = DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false, RowHeadersVisible = false };
+
+		public List<T> Datas { get; set; } = new();
+
+		public bool AdaPerubahan
+		{
+			get => adaPerubahan;
+			set
+			{
+				adaPerubahan = value;
+				if (!value) return;
+				adaPerubahan = false;
+				DataGrid.DataSource = Shown().ToList();
+				if (DataGrid.RowCount > 0) DataGrid.FirstDisplayedScrollingRowIndex = DataGrid.RowCount - 1;
+			}
+		}
+
+		public void ClearData()
+		{
+			Datas.Clear();
+			AdaPerubahan = true;
+		}
+
+		protected virtual IEnumerable<T> Shown() => Datas;
+	}
+}
