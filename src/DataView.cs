@@ -5,12 +5,10 @@ using System.Windows.Forms;
 namespace Obsalin
 {
 	/// <summary>
-	/// A grid over Datas; setting AdaPerubahan shows them again.
+	/// A grid over Datas; setting AdaPerubahan shows them again, after which it reads false.
 	/// </summary>
 	public class DataView<T> : UserControl
 	{
-		bool adaPerubahan;
-
 		public DataView()
 		{
 			Controls.Add(DataGrid);
@@ -22,12 +20,10 @@ namespace Obsalin
 
 		public bool AdaPerubahan
 		{
-			get => adaPerubahan;
+			get => false;
 			set
 			{
-				adaPerubahan = value;
 				if (!value) return;
-				adaPerubahan = false;
 				DataGrid.DataSource = Shown().ToList();
 				if (DataGrid.RowCount > 0) DataGrid.FirstDisplayedScrollingRowIndex = DataGrid.RowCount - 1;
 			}

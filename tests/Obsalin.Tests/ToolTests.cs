@@ -144,12 +144,12 @@ namespace Obsalin.Tests
             Assert.True(Ui.Do(() => !tool.BtnContinue.Visible && tool.Result.Datas.Count == 0 && tool.Session.Targets.Count == 0 && tool.Session.Results.Count == 0));
         }
 
-        static Task<FrmAutoscout24InternationalSetting> OpenSettings(FrmAutoscout24International tool)
+        static FrmAutoscout24InternationalSetting OpenSettings(FrmAutoscout24International tool)
         {
             Ui.Begin(() => { tool.BtnOtherOptions.PerformClick(); return 0; });
             FrmAutoscout24InternationalSetting dialog = null;
             Ui.Until(() => (dialog = Application.OpenForms.OfType<FrmAutoscout24InternationalSetting>().FirstOrDefault()) != null);
-            return Task.FromResult(dialog);
+            return dialog;
         }
 
         [Fact]
@@ -157,7 +157,7 @@ namespace Obsalin.Tests
         {
             var tool = await Ui.Open(Ui.Session(Ui.Page("a", "<p>A</p>")));
             var other = Ui.Page("b", "<p>B</p>");
-            var dialog = await OpenSettings(tool);
+            var dialog = OpenSettings(tool);
             Ui.Do(() =>
             {
                 var settings = (AppSettings)dialog.Settings.SelectedObject;
@@ -178,7 +178,7 @@ namespace Obsalin.Tests
             var page = Ui.Page("a", "<p>A</p>");
             var tool = await Ui.Open(Ui.Session(page));
             var browser = Ui.Do(() => tool.Browser);
-            var dialog = await OpenSettings(tool);
+            var dialog = OpenSettings(tool);
             Ui.Do(() =>
             {
                 ((AppSettings)dialog.Settings.SelectedObject).FilterUrls = "http://127.0.0.1:1/";
