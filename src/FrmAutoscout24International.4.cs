@@ -271,13 +271,13 @@ namespace Obsalin
                     {
                         Result.AdaPerubahan = true;
 
-                        if (Dt.Progres == -4 && Dt.IdTarget.Id != null)
+                        if (Dt.Progres == -4 && Dt.TargetId != null)
                         {
-                            Session.Targets.RemoveAll(x => x.Id == Dt.Id);
+                            Session.Targets.RemoveAll(x => x.Id == Dt.TargetId);
                         }
-                        else if (Dt.IdTarget.Id != null)
+                        else if (Dt.TargetId != null)
                         {
-                            Session.Targets.RemoveAll(x => x.Id == Dt.Id);
+                            Session.Targets.RemoveAll(x => x.Id == Dt.TargetId);
                         }
                     }
                     catch (Exception err)

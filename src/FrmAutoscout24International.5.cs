@@ -223,10 +223,10 @@ namespace Obsalin
                                         {
                                             string mapUrl = await mapElement.EvaluateFunctionAsync<string>("", mapElement);
                                             string mapLabel = mapUrl.Split("ㄋ", StringSplitOptions.None).LastOrDefault();
-                                            var handler = new HttpClientHandler();
-                                            handler.UseDefaultCredentials = true;
-                                            var http = new HttpClient(handler);
-                                            var response = await http.GetAsync(mapUrl);
+                                            using var handler = new HttpClientHandler();
+                                            handler.UseDefaultCredentials = false;
+                                            using var http = new HttpClient(handler);
+                                            using var response = await http.GetAsync(mapUrl);
                                             stepIndex = 14;
                                             if (response.IsSuccessStatusCode)
                                             {
@@ -315,6 +315,8 @@ namespace Obsalin
             {
                 string errorNoData = string.Format("ଠଂଓଣଂଓଆ\u0B0Eଋେଔଓଂଗେଜୗଚେଢ଼େଜୖଚ", stepIndex, ex.Message);
                 AddLog(errorNoData, "\uE719\uEA39\uEA39", true);
+                StopScrape();
+                timerSaveSetting.Enabled = false;
             }
         }
     }

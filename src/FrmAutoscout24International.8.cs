@@ -25,7 +25,7 @@ namespace Obsalin
                 attemptCount = 3;
                 Session.Category = Category.Text;
                 Session.Country = Country.Text;
-                Session.TargetLimit = Convert.ToInt32(LimitResults.Text);
+                Session.TargetLimit = LimitResults.Text == "" ? 10 : Convert.ToInt32(LimitResults.Text);
                 Session.IsDebug = IsDebug.Checked;
                 Session.IsLoadImage = IsLoadImages.Checked;
                 attemptCount = 4;

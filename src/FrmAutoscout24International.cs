@@ -38,14 +38,14 @@ namespace Obsalin
         }
         public void ShowWaiting(int inSecond)
         {
-            Invoke(new Action(() =>
+            Invoke(new Action(async () =>
             {
                 for (int i = inSecond; i >= 1; i--)
                 {
                     if (this is null) break;
                     this.Text = $"{ToolName}[{i}]";
 
-                    Thread.Sleep(1000);
+                    await Task.Delay(1000);
                 }
             }));
         }

@@ -85,7 +85,7 @@ namespace Obsalin.Tests
                 Assert.False(tool.BtnProses.Enabled || tool.Category.Enabled || tool.SaveToList.Enabled);
                 Assert.Equal(T.Stop, tool.BtnProses.Text);
             });
-            Ui.Until(() => tool.BtnProses.Enabled);
+            Ui.Until(() => tool.BtnProses.Enabled && Ui.Logs(tool).Length == 2);
             Assert.Equal(new[] { T.Starting, T.NoResultStop }, Ui.Logs(tool));
             Assert.True(Ui.Do(() => tool.Category.Enabled && tool.BtnAddList.Enabled && tool.BtnProses.Text == "Start"));
             Assert.Equal(page, Ui.Do(() => tool.Browser.WebView.CoreWebView2.Source));
@@ -131,6 +131,31 @@ namespace Obsalin.Tests
             Assert.Equal(2, logs.Count(l => l.EndsWith(T.LinkToUserNotFound)));
             Assert.Empty(JsonConvert.DeserializeObject<AppSession>(File.ReadAllText(Ui.SessionFile)).Targets);
             Assert.True(Ui.Do(() => tool.BtnProses.Enabled && !tool.Session.IsProcessing));
+        }
+
+        [Fact]
+        public async Task ErrorOnATargetEndsTheRunAndKeepsTheRest()
+        {
+            var session = Unfinished();
+            session.Cfg.IntervalDetailMin = 3;
+            var opening = Ui.Open(session);
+            Ui.Answer(true);
+            var tool = await opening;
+            Ui.Until(() => tool.BtnContinue.Visible);
+            Ui.Do(() => tool.BtnContinue.PerformClick());
+            Ui.Until(() => tool.BtnProses.Enabled && tool.BtnProses.Tag == null && !tool.timerSaveSetting.Enabled);
+            Assert.Equal("b", Ui.Do(() => tool.Session.Targets.Single().Id));
+            Assert.False(JsonConvert.DeserializeObject<AppSession>(File.ReadAllText(Ui.SessionFile)).IsProcessing);
+        }
+
+        [Fact]
+        public async Task WaitingCountsDownInTheTitleWithoutFreezingTheWindow()
+        {
+            var tool = await Ui.Open(null);
+            var started = DateTime.Now;
+            Ui.Do(() => tool.ShowWaiting(3));
+            Assert.True(DateTime.Now - started < TimeSpan.FromSeconds(1));
+            Ui.Until(() => tool.Text == tool.ToolName + "[1]");
         }
 
         [Fact]
