@@ -23,7 +23,7 @@ namespace Obsalin
             }
             catch (Exception exp)
             {
-                this.AddLog($"{"Error in access lead on mobile : "}" + exp.Message, Module1.SERT("ጃጴጴጩጴ", 594940742), true);
+                this.AddLog("Error in access lead on mobile : " + exp.Message, Module1.SERT("ጃጴጴጩጴ", 594940742), true);
             }
         }
 

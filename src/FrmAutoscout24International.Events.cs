@@ -314,7 +314,7 @@ namespace Obsalin
         #endregion
 
         #region Waiting
-        public new void CountWaiting()
+        public void CountWaiting()
         {
             IsWaiting = true;
             var inSecond = Session.WaktuTungguFiturLain == -1 ? 5 : Session.WaktuTungguFiturLain;

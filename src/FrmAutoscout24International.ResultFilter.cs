@@ -7,7 +7,7 @@ namespace Obsalin
 {
     partial class FrmAutoscout24International
     {
-        private List<Lead>? GetLeadByFilterMaxInRow(List<Lead> list)
+        private List<Lead> GetLeadByFilterMaxInRow(List<Lead> list)
         {
             
             return list;

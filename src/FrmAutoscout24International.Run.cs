@@ -32,7 +32,7 @@ namespace Obsalin
                 Session.LastProcess = string.Empty;
                 AddLog(BaseConfig<TranslationText>.Current.Starting, "", true);
 
-                ((dynamic)FrmMenu).MainBrowser_ShowLog(Account, "");
+                FrmMenu.MainBrowser_ShowLog(Account, "");
 
                 Log.ClearData();
                 Result.ClearData();

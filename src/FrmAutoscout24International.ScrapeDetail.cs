@@ -37,7 +37,7 @@ namespace Obsalin
                     progressCount += 1;
                     currentUrl = lead.Url;
 
-                    AddLog(string.Format("{0} <{1}/{2}> {3}", $"{Sunny.UI.BaseConfig<TranslationText>.Current.GetDetail}", progressCount, total, lead.Name), "譌譫譣譪", true);
+                    AddLog(string.Format("{0} <{1}/{2}> {3}", Sunny.UI.BaseConfig<TranslationText>.Current.GetDetail, progressCount, total, lead.Name), "譌譫譣譪", true);
                     await Browser.NavigateAndWaitAsync(lead.Url, 30000);
                     await Task.Delay(500);
                     if (Session.IsProcessing == false) return;
@@ -266,7 +266,7 @@ namespace Obsalin
                                     Session.LastUpdate = DateTime.Now;
                                     SaveSession(false);
 
-                                    ((dynamic)FrmMenu).AddCallBackData(Account, Result.Datas.Count.ToString());
+                                    FrmMenu.AddCallBackData(Account, Result.Datas.Count.ToString());
                                     stepIndex = 20;
                                     Invoke(new Action(() =>
                                     {

@@ -75,7 +75,7 @@ namespace Obsalin
                 int count = elements?.Count ?? 0;
                 if (Session.IsDebug)
                 {
-                    AddLog($"{string.Format("{0} - [{1}][{2}]", Session.Page, count, Session.Targets.Count)}", "DEBUG", true);
+                    AddLog(string.Format("{0} - [{1}][{2}]", Session.Page, count, Session.Targets.Count), "DEBUG", true);
                 }
 
                 index = 14;

@@ -42,7 +42,6 @@ namespace Obsalin
             {
                 for (int i = inSecond; i >= 1; i--)
                 {
-                    if (this is null) break;
                     this.Text = $"{ToolName}[{i}]";
 
                     await Task.Delay(1000);
@@ -96,7 +95,7 @@ namespace Obsalin
                     }
                     await ne.ClickAsync();
                     await Module1.BlockAndWaitForPageLoadAsync(Browser, 60);
-                    AddLog(Module1.SERT("\u0539\u0565\u0580\u0569 \u054A\u0565\u057F\u0581", ser167)); ;
+                    AddLog(Module1.SERT("\u0539\u0565\u0580\u0569 \u054A\u0565\u057F\u0581", ser167));
                     GetDetail();
                 }
             }
@@ -149,7 +148,7 @@ namespace Obsalin
                         await Task.Delay(250);
                         if (LimitResults.IntValue > 0 && Result?.DataGrid.Rows.Count >= LimitResults.IntValue) break;
 
-                        if ((Convert.ToBoolean(await Browser.InvokeScriptAsync(Sr.scrollToElement1 + element + Sr.scrollToElement2)))) await Browser.InvokeScriptAsync(Sr.scrollToElement3);
+                        if (Convert.ToBoolean(await Browser.InvokeScriptAsync(Sr.scrollToElement1 + element + Sr.scrollToElement2))) await Browser.InvokeScriptAsync(Sr.scrollToElement3);
                     }
                     catch (Exception ex)
                     {
@@ -168,7 +167,7 @@ namespace Obsalin
         }
         public async void GetDetail()
         {
-            var s = await GetList();
+            await GetList();
             ScrollAndNextPage();
         }
         protected override void Dispose(bool disposing)
