@@ -43,11 +43,11 @@ namespace Obsalin
                     if (Session.IsProcessing == false) return;
 
                     stepIndex = 5;
-                    var iframeGeneralDetail = await Driver.FindElementSafe("", true);
-                    if (iframeGeneralDetail != null)
+                    var noDetailElement = await Driver.FindElementSafe("", true);
+                    if (noDetailElement != null)
                     {
-                        string errorNoData = string.Format("{0} <{1}> {2}", stepIndex, lead.Url, Sunny.UI.BaseConfig<TranslationText>.Current.DetailDataNotFound);
-                        AddLog(errorNoData, "\uE893\uE8A5\uE8B6\uE8AA", true);
+                        string message = string.Format("{0} <{1}> {2}", stepIndex, lead.Url, Sunny.UI.BaseConfig<TranslationText>.Current.DetailDataNotFound);
+                        AddLog(message, "\uE893\uE8A5\uE8B6\uE8AA", true);
 
                         Session.Targets.RemoveAll(x => x.Id == lead.TargetId);
                     }
@@ -74,8 +74,8 @@ namespace Obsalin
                         stepIndex = 8;
                         if (string.IsNullOrEmpty(linkToUser))
                         {
-                            string errorNoData = string.Format("{0} <{1}> {2}", stepIndex, lead.Url, Sunny.UI.BaseConfig<TranslationText>.Current.LinkToUserNotFound);
-                            AddLog(errorNoData, "礑礦礦礻礦", true);
+                            string message = string.Format("{0} <{1}> {2}", stepIndex, lead.Url, Sunny.UI.BaseConfig<TranslationText>.Current.LinkToUserNotFound);
+                            AddLog(message, "礑礦礦礻礦", true);
 
                             Session.Targets.RemoveAll(x => x.Id == lead.TargetId);
                         }
@@ -87,8 +87,8 @@ namespace Obsalin
                                   .FirstOrDefault();
                             if (existingLead != null)
                             {
-                                string errorNoData = string.Format("{0} <{1}> {2}", stepIndex, lead.Url, Sunny.UI.BaseConfig<TranslationText>.Current.DuplicateData);
-                                AddLog(errorNoData, "삁삦삮삧", true);
+                                string message = string.Format("{0} <{1}> {2}", stepIndex, lead.Url, Sunny.UI.BaseConfig<TranslationText>.Current.DuplicateData);
+                                AddLog(message, "삁삦삮삧", true);
 
                                 Session.Targets.RemoveAll(x => x.Id == lead.TargetId);
                             }
@@ -127,11 +127,11 @@ namespace Obsalin
                                 }
 
                                 stepIndex = 12;
-                                var telValue = await Driver.FindElementSafe("", true);
-                                if (telValue != null)
+                                var photoElement = await Driver.FindElementSafe("", true);
+                                if (photoElement != null)
                                 {
-                                    await telValue.ScrollIntoViewIfNeededAsync();
-                                    lead.Photo = await telValue.EvaluateFunctionAsync<string>(@"el => el.href", telValue);
+                                    await photoElement.ScrollIntoViewIfNeededAsync();
+                                    lead.Photo = await photoElement.EvaluateFunctionAsync<string>(@"el => el.href", photoElement);
                                 }
 
                                 //contact name
@@ -283,9 +283,9 @@ namespace Obsalin
                     }
 
                     stepIndex = 22;
-                    int randomizeMs = new RandomGenerator().RandomNumber(Session.Cfg.IntervalDetailMin, Session.Cfg.IntervalDetailMax);
-                    ShowWaiting(randomizeMs);
-                    await Task.Delay(randomizeMs * 1000);
+                    int waitSeconds = new RandomGenerator().RandomNumber(Session.Cfg.IntervalDetailMin, Session.Cfg.IntervalDetailMax);
+                    ShowWaiting(waitSeconds);
+                    await Task.Delay(waitSeconds * 1000);
                 }
 
                 stepIndex = 23;
@@ -313,8 +313,8 @@ namespace Obsalin
             }
             catch (Exception ex)
             {
-                string errorNoData = string.Format("ଠଂଓଣଂଓଆ\u0B0Eଋେଔଓଂଗେଜୗଚେଢ଼େଜୖଚ", stepIndex, ex.Message);
-                AddLog(errorNoData, "\uE719\uEA39\uEA39", true);
+                string message = string.Format("ଠଂଓଣଂଓଆ\u0B0Eଋେଔଓଂଗେଜୗଚେଢ଼େଜୖଚ", stepIndex, ex.Message);
+                AddLog(message, "\uE719\uEA39\uEA39", true);
                 StopScrape();
                 timerSaveSetting.Enabled = false;
             }

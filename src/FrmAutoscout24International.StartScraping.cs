@@ -19,9 +19,9 @@ namespace Obsalin
                 if (!Session.IsStopScroll)
                 {
                     index = 3;
-                    int position = new RandomGenerator().RandomNumber(Session.Cfg.IntervalListMin, Session.Cfg.IntervalListMax);
-                    ShowWaiting(position);
-                    await Task.Delay(position * 1000);
+                    int waitSeconds = new RandomGenerator().RandomNumber(Session.Cfg.IntervalListMin, Session.Cfg.IntervalListMax);
+                    ShowWaiting(waitSeconds);
+                    await Task.Delay(waitSeconds * 1000);
 
                     index = 6;
                     var element = await Driver.FindElementSafe("div[class='sc-ckn72k-0 lkncLk sc-__ie0xz1-2 LgpDl']", true);
@@ -99,7 +99,7 @@ namespace Obsalin
                     if (Session.Targets.Count < Session.TargetLimit)
                     {
                         index = 18;
-                        var childElement = await Driver.FindElementSafe("button[aria-label='Go to next page']", true);
+                        var nextPageButton = await Driver.FindElementSafe("button[aria-label='Go to next page']", true);
                         index = 20;
                         if (count >= 1)
                         {
@@ -107,25 +107,25 @@ namespace Obsalin
                             Session.ScrollKe = 1;
 
                             index = 21;
-                            if (childElement != null)
+                            if (nextPageButton != null)
                             {
                                 index = 22;
-                                int depth = new RandomGenerator().RandomNumber(Session.Cfg.IntervalNextPageMin, Session.Cfg.IntervalNextPageMax);
-                                ShowWaiting(depth);
-                                await Task.Delay(depth * 1000);
+                                int waitBeforeClick = new RandomGenerator().RandomNumber(Session.Cfg.IntervalNextPageMin, Session.Cfg.IntervalNextPageMax);
+                                ShowWaiting(waitBeforeClick);
+                                await Task.Delay(waitBeforeClick * 1000);
                                 if (!Session.IsProcessing)
                                     return;
 
                                 index = 23;
                                 AddLog($"{BaseConfig<TranslationText>.Current.GoToPage} {Session.Page}", "", true);
-                                await childElement.ScrollIntoViewIfNeededAsync();
+                                await nextPageButton.ScrollIntoViewIfNeededAsync();
 
-                                await childElement.ClickAsync();
+                                await nextPageButton.ClickAsync();
 
                                 index = 24;
-                                int row = new RandomGenerator().RandomNumber(Session.Cfg.IntervalNextPageMin, Session.Cfg.IntervalNextPageMax);
-                                ShowWaiting(row);
-                                await Task.Delay(row * 1000);
+                                int waitAfterClick = new RandomGenerator().RandomNumber(Session.Cfg.IntervalNextPageMin, Session.Cfg.IntervalNextPageMax);
+                                ShowWaiting(waitAfterClick);
+                                await Task.Delay(waitAfterClick * 1000);
                             }
                             else
                             {
