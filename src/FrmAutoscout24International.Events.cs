@@ -205,10 +205,10 @@ namespace Obsalin
         /// </summary>
         /// <param name="LogMessage"></param>
         /// <param name="category"></param>
-        /// <param name="Jumlah"></param>
-        public void AddLog(string LogMessage, string category = R.Info_General, bool Jumlah = false)
+        /// <param name="toDebug"></param>
+        public void AddLog(string LogMessage, string category = R.Info_General, bool toDebug = false)
         {
-            Log.Add(LogMessage, category, Jumlah);
+            Log.Add(LogMessage, category, toDebug);
             CountGrid(Result.Datas.Count.ToString());
         }
 

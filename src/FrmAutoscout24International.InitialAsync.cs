@@ -17,12 +17,12 @@ namespace Obsalin
     {
         public async void InitialAsync()
         {
-            int x = 0;
+            int step = 0;
             try
             {
-                x = 1;
+                step = 1;
                 await SetDataList(false);
-                x = 2;
+                step = 2;
                 int i = 0;
                 while (i < 10000 / 100)
                 {
@@ -30,12 +30,12 @@ namespace Obsalin
                     await Task.Delay(100);
                     i += 1;
                 }
-                x = 3;
+                step = 3;
                 await Browser.InitBrowser();
             }
             catch (Exception ex)
             {
-                AddLog($"Kullanici Girisi Hatasi {x}", ex.Message, true);
+                AddLog($"Kullanici Girisi Hatasi {step}", ex.Message, true);
             }
         }
     }

@@ -10,25 +10,25 @@ namespace Obsalin
 
         private async void BtnProses_Click(object sender, EventArgs e)
         {
-            int attemptCount = 0;
+            int step = 0;
             try
             {
-                attemptCount = 1;
+                step = 1;
                 if (string.IsNullOrEmpty(SaveToList.Text))
                 {
                     ShowWarningDialog(BaseConfig<TranslationText>.Current.SelectListBeforeStart);
                     return;
                 }
-                attemptCount = 2;
+                step = 2;
                 BtnProses.Enabled = false;
 
-                attemptCount = 3;
+                step = 3;
                 Session.Category = Category.Text;
                 Session.Country = Country.Text;
                 Session.TargetLimit = LimitResults.Text == "" ? 10 : Convert.ToInt32(LimitResults.Text);
                 Session.IsDebug = IsDebug.Checked;
                 Session.IsLoadImage = IsLoadImages.Checked;
-                attemptCount = 4;
+                step = 4;
                 Session.LastProcess = string.Empty;
                 AddLog(BaseConfig<TranslationText>.Current.Starting, "", true);
 
@@ -77,7 +77,7 @@ namespace Obsalin
                 Session.JmlUpdate = 0;
                 Session.JmlIgnored = 0;
 
-                attemptCount = 5;
+                step = 5;
                 timerSaveSetting.Enabled = true;
                 timerSaveToDb.Enabled = true;
 
@@ -85,14 +85,14 @@ namespace Obsalin
                 Session.LastUpdate = DateTime.Now;
                 SaveSession(false);
 
-                attemptCount = 6;
+                step = 6;
                 
                 await Browser.InitDriver("");
                 await StartScraping();
             }
             catch (Exception failure)
             {
-                AddLog(string.Format("Line : {0}, Error : {1}", attemptCount, failure.Message), "", true);
+                AddLog(string.Format("Line : {0}, Error : {1}", step, failure.Message), "", true);
             }
         }
 
