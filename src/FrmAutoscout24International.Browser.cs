@@ -16,12 +16,12 @@ namespace Obsalin
         /// <summary>
         /// Where a run resumed after an error stands; ScrollAndNextPage saves it on the last page.
         /// </summary>
-        object ResumedFromerror;
+        object ResumedFromError;
 
         /// <summary>
         /// Keys of the strings that ScrollAndNextPage logs.
         /// </summary>
-        int ser166, ser167;
+        int lastPageKey, nextPageKey;
 
         /// <summary>
         /// Makes the browser and its driver and puts the browser in the window.

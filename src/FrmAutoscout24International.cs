@@ -79,23 +79,23 @@ namespace Obsalin
             {
                 await Browser.InvokeScriptAsync("const scrollableElement = document.querySelector('mat-dialog-container'); if (scrollableElement) scrollableElement.scrollTop = scrollableElement.scrollHeight;");
                 await Task.Delay(1000);
-                var ne = await Browser[Sr.httdialog];
-                if (ne != null)
+                var nextButton = await Browser[Sr.nextButtonSelector];
+                if (nextButton != null)
                 {
-                    if (Convert.ToBoolean(ne.Attributes["disabled"]))
+                    if (Convert.ToBoolean(nextButton.Attributes["disabled"]))
                     {
                         Log.AddData(ToolName, Module1.SERT(""));
                         await Browser.StopLoadingAsync();
-                        AddLog(Module1.SERT("\u0558\u0578\u0556\u0578\u0566 \u0561\u0566\u0564\u0565\u0581\u0578\u0582\u0574\u0567 \u0574\u056B \u0567\u057B \u0565\u057C\u0561\u0581\u0580\u0565\u056C!", ser166));
+                        AddLog(Module1.SERT("\u0558\u0578\u0556\u0578\u0566 \u0561\u0566\u0564\u0565\u0581\u0578\u0582\u0574\u0567 \u0574\u056B \u0567\u057B \u0565\u057C\u0561\u0581\u0580\u0565\u056C!", lastPageKey));
                         BtnProses.Tag = null;
-                        if (ResumedFromerror != null) await Module1.SaveXy(ResumedFromerror, (IsDebug.Checked ? -2 : -1));
+                        if (ResumedFromError != null) await Module1.SaveXy(ResumedFromError, (IsDebug.Checked ? -2 : -1));
                         await Task.Delay(1000);
                         BtnProses.Text = Sunny.UI.BaseConfig<CT>.Current.Start;
                         return;
                     }
-                    await ne.ClickAsync();
+                    await nextButton.ClickAsync();
                     await Module1.BlockAndWaitForPageLoadAsync(Browser, 60);
-                    AddLog(Module1.SERT("\u0539\u0565\u0580\u0569 \u054A\u0565\u057F\u0581", ser167));
+                    AddLog(Module1.SERT("\u0539\u0565\u0580\u0569 \u054A\u0565\u057F\u0581", nextPageKey));
                     GetDetail();
                 }
             }
@@ -108,39 +108,39 @@ namespace Obsalin
                 {
                     return null;
                 }
-                var o2 = await Browser.InvokeScriptAsync(Sr.javagetListing);
-                var result = JsonConvert.DeserializeObject<List<string>>(o2);
-                if (result.IsNullOrEmpty()) return null;
+                var listingJson = await Browser.InvokeScriptAsync(Sr.listingScript);
+                var selectors = JsonConvert.DeserializeObject<List<string>>(listingJson);
+                if (selectors.IsNullOrEmpty()) return null;
                 List<HtmlElement> existingdata = new();
                 if (Module1.files.Count > 0)
                 {
                     foreach (var item in Module1.files.Select(x => x.Source).Distinct())
                     {
                         var itemSource = item;
-                        List<int> ims = new() { 1, 2, 3, 4, 5, 6, 7 };
+                        List<int> indexes = new() { 1, 2, 3, 4, 5, 6, 7 };
                         for (int i = 0; i < 8; i++)
                         {
-                            if (i == 1 | !ims.Contains(i)) continue;
-                            var bd = Module1.files.OrderBy(k => k.Id).LastOrDefault()?.Data;
-                            itemSource = itemSource.Replace(Sr.splitSearch + i, bd == null ? "" : bd.GetValue(i)).Trim();
+                            if (i == 1 | !indexes.Contains(i)) continue;
+                            var newestData = Module1.files.OrderBy(k => k.Id).LastOrDefault()?.Data;
+                            itemSource = itemSource.Replace(Sr.placeholder + i, newestData == null ? "" : newestData.GetValue(i)).Trim();
                         }
                         existingdata.Add(new HtmlElement() { InnerHtml = itemSource });
                         Result?.AddData(itemSource);
                     }
                 }
-                foreach (var element in result)
+                foreach (var selector in selectors)
                 {
                     if (BtnProses.Tag == null) break;
-                    var item = await Browser.QuerySelectorAsync(element);
+                    var item = await Browser.QuerySelectorAsync(selector);
                     try
                     {
                         await item.ClickAsync();
-                        var o3 = await Browser.InnerTextAsync(Sr.httnullInvoice);
-                        if (Module1.AddError(o3, AddLog, ToolName)) continue;
+                        var detailText = await Browser.InnerTextAsync(Sr.detailSelector);
+                        if (Module1.AddError(detailText, AddLog, ToolName)) continue;
 
-                        var html = StringHelper.GetBetween(StringHelper.GetBetween(o3, Sr.ynssIBAN, Sr.clpLangMatch), Sr.littool11, Sr.ht2nullInvoice);
-                        var b = Result?.AddData(html);
-                        if (!b.HasValue || !b.Value)
+                        var html = StringHelper.GetBetween(StringHelper.GetBetween(detailText, Sr.sectionStart, Sr.sectionEnd), Sr.itemStart, Sr.itemEnd);
+                        var added = Result?.AddData(html);
+                        if (!added.HasValue || !added.Value)
                         {
                             item = null; continue;
                         }
@@ -148,7 +148,7 @@ namespace Obsalin
                         await Task.Delay(250);
                         if (LimitResults.IntValue > 0 && Result?.DataGrid.Rows.Count >= LimitResults.IntValue) break;
 
-                        if (Convert.ToBoolean(await Browser.InvokeScriptAsync(Sr.scrollToElement1 + element + Sr.scrollToElement2))) await Browser.InvokeScriptAsync(Sr.scrollToElement3);
+                        if (Convert.ToBoolean(await Browser.InvokeScriptAsync(Sr.scrollToElement1 + selector + Sr.scrollToElement2))) await Browser.InvokeScriptAsync(Sr.scrollToElement3);
                     }
                     catch (Exception ex)
                     {

@@ -6,14 +6,14 @@ namespace Obsalin
 	/// </summary>
 	public static class Sr
 	{
-		public static string httdialog = "";
-		public static string javagetListing = "";
-		public static string splitSearch = "";
-		public static string httnullInvoice = "";
-		public static string ynssIBAN = "";
-		public static string clpLangMatch = "";
-		public static string littool11 = "";
-		public static string ht2nullInvoice = "";
+		public static string nextButtonSelector = "";
+		public static string listingScript = "";
+		public static string placeholder = "";
+		public static string detailSelector = "";
+		public static string sectionStart = "";
+		public static string sectionEnd = "";
+		public static string itemStart = "";
+		public static string itemEnd = "";
 		public static string scrollToElement1 = "";
 		public static string scrollToElement2 = "";
 		public static string scrollToElement3 = "";
