@@ -30,7 +30,7 @@ namespace Obsalin
         /// <summary>
         /// Runs the same collection as the Start button.
         /// </summary>
-        void WebClient_Method()
+        void StartCollection()
         {
             BtnProses_Click(this, EventArgs.Empty);
         }
@@ -48,7 +48,7 @@ namespace Obsalin
                     try
                     {
                         Step = 1;
-                        WebClient_Method();
+                        StartCollection();
                     }
                     catch (Exception ex)
                     {

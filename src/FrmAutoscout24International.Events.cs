@@ -88,15 +88,15 @@ namespace Obsalin
 
         private async void BtnOtherOptions_Click(object sender, EventArgs e)
         {
-            var oldkode = Session.Cfg.FilterUrls;
+            var oldUrl = Session.Cfg.FilterUrls;
             using var frm = new FrmAutoscout24InternationalSetting(Session);
             frm.Render();
             frm.ShowDialog();
             if (frm.IsOK)
             {
                 SaveSession(true);
-                var kode = Session.Cfg.FilterUrls;
-                if (oldkode != kode)
+                var url = Session.Cfg.FilterUrls;
+                if (oldUrl != url)
                 {
                     Driver?.DisposeAsync();
                     Browser?.DisposeBrowser();
@@ -260,7 +260,7 @@ namespace Obsalin
         /// <summary>
         /// Direfresh setelah Add,Update,Delete
         /// </summary>
-        public void UpdateGridResult(Lead Dt)
+        public void UpdateGridResult(Lead lead)
         {
             if (FrmMenu == null) return;
             if (!FrmMenu.IsDisposed && FrmMenu.IsHandleCreated)
@@ -271,13 +271,13 @@ namespace Obsalin
                     {
                         Result.AdaPerubahan = true;
 
-                        if (Dt.Progres == -4 && Dt.TargetId != null)
+                        if (lead.Progres == -4 && lead.TargetId != null)
                         {
-                            Session.Targets.RemoveAll(x => x.Id == Dt.TargetId);
+                            Session.Targets.RemoveAll(x => x.Id == lead.TargetId);
                         }
-                        else if (Dt.TargetId != null)
+                        else if (lead.TargetId != null)
                         {
-                            Session.Targets.RemoveAll(x => x.Id == Dt.TargetId);
+                            Session.Targets.RemoveAll(x => x.Id == lead.TargetId);
                         }
                     }
                     catch (Exception err)
